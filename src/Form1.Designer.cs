@@ -91,6 +91,7 @@ namespace RalveNex
             exitBtn.Text = "Salir";
             exitBtn.TextImageRelation = TextImageRelation.ImageBeforeText;
             exitBtn.UseVisualStyleBackColor = false;
+            exitBtn.Click += exitBtn_Click;
             // 
             // panel2
             // 

@@ -266,5 +266,13 @@ namespace RalveNex
                 Clipboard.SetText(fm.Fm_serial);
             }
         }
+
+        private void exitBtn_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        // Windows Forms for .NET 6 and later has this property; for net48 it is kept here, where this form, not an MDI container, has no minimized children to place.
+        private bool MdiChildrenMinimizedAnchorBottom { get; set; } = true;
     }
 }
