@@ -43,6 +43,8 @@ namespace PoSFiscalMachine
                 throw new ArgumentException($"Impuesto {tax} desconocido: va de 0 (exento) a 3");
             var scaledPrice = Math.Round(price * (decimal)Math.Pow(10, decimals));
             var scaledCount = Math.Round(count * 1000);
+            if (scaledPrice < 0 || scaledPrice >= 10000000000m || scaledCount < 0 || scaledCount >= 100000000m)
+                throw new ArgumentException($"Precio o cantidad de {description} fuera de lo que la impresora admite");
             return TaxMarks[tax] + scaledPrice.ToString("0000000000") + scaledCount.ToString("00000000") + description;
         }
 

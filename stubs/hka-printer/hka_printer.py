@@ -5,6 +5,7 @@ It plays the printer's serial protocol on standard input and output, for socat t
 pseudo-terminal (see the README), and writes what it prints to a paper file. It answers only the
 frames RalveNex sends: S1, S3, i0N (customer line), an item, 101 (pay in cash), 7 (cancel),
 I0X and I0Z (reports). A frame is STX command ETX LRC; the answer is ACK, NAK or STX data ETX LRC.
+It refuses (NAK) anything else, an item of quantity zero, and an item or payment with no open invoice.
 """
 import argparse
 import os
@@ -48,7 +49,7 @@ class Printer:
             self.invoice['lines'].append(cmd[3:])
             return True
         item = ITEM.fullmatch(cmd)
-        if item and self.invoice is not None:
+        if item and self.invoice is not None and int(item.group(3)) > 0:
             tax = TAX_MARKS.index(item.group(1))
             price = Decimal(int(item.group(2))) / 10 ** self.args.decimals
             count = Decimal(int(item.group(3))) / 1000
