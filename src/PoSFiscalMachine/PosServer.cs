@@ -59,7 +59,7 @@ namespace PoSFiscalMachine
 
         private static string Reply(string name, string key, JToken value)
         {
-            return new JObject { ["event"] = name, [key] = value }.ToString(Formatting.None);
+            return JsonConvert.SerializeObject(new JObject { ["event"] = name, [key] = value });
         }
     }
 }

@@ -14,7 +14,7 @@ namespace RalveNex.Tests
 
         public StandIns()
         {
-            var printer = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/hka-printer/hka_printer.py");
+            var printer = Path.Combine(Path.GetDirectoryName(typeof(StandIns).Assembly.Location), "../../../../../stubs/hka-printer/hka_printer.py");
             Start(PrinterPort, $"python3 {Path.GetFullPath(printer)} --paper {Paper}");
             Start(SilentPort, "cat > /dev/null");
         }
