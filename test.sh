@@ -5,5 +5,5 @@ set -e
 cd "$(dirname "$0")"
 bash setup.sh
 dotnet stubs/norvira-server/bin/Debug/net10.0/norvira-server.dll > norvira-server.log 2>&1 &
-trap "kill $!" EXIT
+trap "kill $! 2>/dev/null || true" EXIT
 LD_PRELOAD=$PWD/stubs/hka-printer/libptyfix.so xvfb-run -a dotnet test tests/RalveNex.Tests --no-build
