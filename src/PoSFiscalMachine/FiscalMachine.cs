@@ -63,7 +63,7 @@ namespace PoSFiscalMachine
                 printer.SendCmd("7");
                 throw;
             }
-            return int.Parse(ReadStatus("S1", 8)?[3] ?? throw Unanswered("S1"));
+            return ReadCounter(3);
         }
 
         public void ReportX()
@@ -75,7 +75,7 @@ namespace PoSFiscalMachine
         public int ReportZ()
         {
             Send("I0Z");
-            return int.Parse(ReadStatus("S1", 8)?[5] ?? throw Unanswered("S1"));
+            return ReadCounter(5);
         }
 
         private void Send(string cmd)
@@ -87,6 +87,12 @@ namespace PoSFiscalMachine
         private static InvalidOperationException Unanswered(string cmd)
         {
             return new InvalidOperationException($"La impresora rechazo o no respondio el comando {cmd}");
+        }
+
+        // A counter of status S1, read back after printing: 3 the last invoice, 5 the last Z report.
+        private int ReadCounter(int field)
+        {
+            return int.Parse(ReadStatus("S1", 8)?[field] ?? throw Unanswered("S1"));
         }
 
         // The fields of a status answer, or null when it has fewer than `count`.
