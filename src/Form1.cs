@@ -72,7 +72,7 @@ namespace RalveNex
                 var exitEvent = new ManualResetEvent(false);
                 var url = new Uri("ws://localhost:8010/ws/" + uniqueId);
                 if (!IS_DEBUG)
-                    url = new Uri("ws://wsocket.fiscal-bridge.example:8010/ws/" + uniqueId);
+                    url = new Uri("wss://wsocket.fiscal-bridge.example:8010/ws/" + uniqueId);
                 string ping_msg = "{ \"event\": \"ping\", \"payload\": \"Ping NorviRa\" }";
                 using (var client = new WebsocketClient(url))
                 {
@@ -208,6 +208,9 @@ namespace RalveNex
                         else
                         {
                             Serilog.Log.Information("No se reconoce el dispositivo.");
+                            printer.CloseFpctrl();
+                            printer = null;
+                            fm = null;
                             Invoke((MethodInvoker)delegate
                             {
                                 connectCOM.Enabled = true;

@@ -7,7 +7,11 @@ using System.Text;
 using System.Text.Json.Nodes;
 
 var bridges = new ConcurrentDictionary<string, Bridge>();
-var app = WebApplication.Create(args);
+var builder = WebApplication.CreateBuilder(args);
+// wss, as the bridge asks: the certificate and key that setup.sh makes on this machine
+builder.Configuration["Kestrel:Certificates:Default:Path"] = "/usr/local/share/ca-certificates/norvira-stand-in.crt";
+builder.Configuration["Kestrel:Certificates:Default:KeyPath"] = "/etc/ssl/private/norvira-stand-in.key";
+var app = builder.Build();
 app.UseWebSockets();
 
 app.Map("/ws/{token}", async (HttpContext context, string token) =>
@@ -34,7 +38,7 @@ app.MapPost("/send/{token}", async (HttpRequest request, string token) =>
         : Results.Text(reply + "\n", "application/json");
 });
 
-app.Run("http://127.0.0.1:8010");
+app.Run("https://127.0.0.1:8010");
 
 class Bridge(WebSocket socket, CancellationToken stopping)
 {
