@@ -34,8 +34,7 @@ namespace RalveNex
 
         private void Form1_Load(object sender, EventArgs e)
         {
-            char s = Path.DirectorySeparatorChar;
-            string path = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + s.ToString() + "id_norvira.inf";
+            string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "id_norvira.inf");
             if (File.Exists(path))
                 uniqueId = File.ReadAllText(path);
             if (uniqueId == null || uniqueId.Length != 36 || !IsValidUUID(uniqueId))
