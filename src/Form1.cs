@@ -46,12 +46,12 @@ namespace RalveNex
             loggerDialog.Font = new System.Drawing.Font("Consolas", 10.8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point);
             loggerDialog.Name = "loggerDialog";
 
-            var richTextBoxSinkTheme = new RichTextBoxSinkOptions(
+            var richTextBoxSinkOptions = new RichTextBoxSinkOptions(
                 ThemePresets.Light,
                 bufferSize: 200,
                 flushFrequencyInMs: 5,
                 showTimestamp: true);
-            var coloredRichTextBoxForms = new RichTextBoxSink(loggerDialog, richTextBoxSinkTheme);
+            var coloredRichTextBoxForms = new RichTextBoxSink(loggerDialog, richTextBoxSinkOptions);
 
             Log.Logger = new LoggerConfiguration()
                 .MinimumLevel.Verbose()
